@@ -87,7 +87,7 @@ public class contPoint : MonoBehaviour
 		if(finish==true && !res)
 		{
 			// Places use strict comparisons: beating all three bots wins, beating exactly two is
-			// 2nd, beating one is 3rd. A tie counts as not beating.
+			// 2nd, beating one is 3rd, beating none loses. A tie counts as not beating.
 			if(pointPlayer>pointBot_1 && pointPlayer>pointBot_2 && pointPlayer>pointBot_3)
 			{
 				result=status1;
@@ -142,7 +142,7 @@ public class contPoint : MonoBehaviour
 					PlayerPrefs.SetInt("money",money);
 				}
 			}
-			if(pointPlayer<pointBot_1 && pointPlayer<pointBot_2 && pointPlayer<pointBot_3)
+			if(pointPlayer<=pointBot_1 && pointPlayer<=pointBot_2 && pointPlayer<=pointBot_3)
 			{
 				result=status4;
 			}
