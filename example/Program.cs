@@ -45,7 +45,8 @@ public static class Program
 
 	/// <summary>
 	/// The cars stand on a start line in the south, the flag ahead of them and the gates in an arc beyond
-	/// it, so that the player, a little faster than the bots, can reach the flag or any gate first.
+	/// it, so that the player, a little faster than the bots, can reach the flag or any gate first. The
+	/// flag's trigger is smaller than a car's: a car meets the carrier before the flag it carries.
 	/// </summary>
 	static void Track(int track)
 	{
