@@ -135,7 +135,7 @@ public static class Program
 		}
 	}
 
-	static GameObject Find(string name)
+	public static GameObject Find(string name)
 	{
 		return Engine.objects.FirstOrDefault(o => o.name == name);
 	}

@@ -101,7 +101,7 @@ namespace UnityEngine
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			float distance = Distance(current, target);
-			if (distance <= maxDistanceDelta || distance == 0) return target;
+			if (distance <= maxDistanceDelta) return target;
 			float part = maxDistanceDelta / distance;
 			return new Vector3(current.x + (target.x - current.x) * part, current.y + (target.y - current.y) * part, current.z + (target.z - current.z) * part);
 		}

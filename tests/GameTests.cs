@@ -33,11 +33,6 @@ public class GameTests
 		return Engine.controls.Any(c => c.style == name || c.text == name);
 	}
 
-	static GameObject Find(string name)
-	{
-		return Engine.objects.First(o => o.name == name);
-	}
-
 	/// <summary>A new player's way in: the reward screen, the bonus, the car bought, Play.</summary>
 	static void ToGameMode()
 	{
@@ -142,13 +137,13 @@ public class GameTests
 		Play("tap career", "tap track_1_gate");
 		int lit = contPoint.numberGate;
 		Assert.Equal(new[] { "svetofor_" + lit }, Engine.objects.Where(o => o.name.StartsWith("svetofor") && o.activeSelf).Select(o => o.name));
-		Assert.False(Find("flag").activeSelf);
-		float bot = Vector3.Distance(Find("CarBot_3").transform.position, Find("gate_" + lit).transform.position);
+		Assert.False(Program.Find("flag").activeSelf);
+		float bot = Vector3.Distance(Program.Find("CarBot_3").transform.position, Program.Find("gate_" + lit).transform.position);
 		Play("drive gate_" + lit);
-		Assert.True(Vector3.Distance(Find("CarBot_3").transform.position, Find("gate_" + lit).transform.position) < bot);
+		Assert.True(Vector3.Distance(Program.Find("CarBot_3").transform.position, Program.Find("gate_" + lit).transform.position) < bot);
 		Assert.Equal(1, contPoint.pointPlayer);
 		Assert.NotEqual(lit, contPoint.numberGate);
-		Assert.True(Find("svetofor_" + contPoint.numberGate).activeSelf && !Find("svetofor_" + lit).activeSelf);
+		Assert.True(Program.Find("svetofor_" + contPoint.numberGate).activeSelf && !Program.Find("svetofor_" + lit).activeSelf);
 	}
 
 	[Fact]
@@ -166,7 +161,7 @@ public class GameTests
 	{
 		ToGameMode();
 		Play("tap career", "tap track_1_flag", "drive flag");
-		Assert.Equal(Find("Player").transform.position, Find("flag").transform.position);
+		Assert.Equal(Program.Find("Player").transform.position, Program.Find("flag").transform.position);
 		Play("drive gate_" + contPoint.numberGate);
 		Assert.Equal(1, contPoint.pointPlayer);
 	}
@@ -186,8 +181,8 @@ public class GameTests
 		ToGameMode();
 		Play("tap career", "tap track_1_flag", "drive flag", "wait 1");
 		Assert.Equal(3, flag.idCar);
-		Assert.Equal(Find("CarBot_3").transform.position, Find("flag").transform.position);
-		Assert.True(Find("svetofor_" + contPoint.numberGate).activeSelf);
+		Assert.Equal(Program.Find("CarBot_3").transform.position, Program.Find("flag").transform.position);
+		Assert.True(Program.Find("svetofor_" + contPoint.numberGate).activeSelf);
 	}
 
 	[Fact]
@@ -239,13 +234,13 @@ public class GameTests
 		ToGameMode();
 		Play("tap career", "tap track_1_gate", "tap buttonMenu");
 		Assert.Contains("ad: banner shown", output.ToString());
-		Vector3 bot = Find("CarBot_3").transform.position;
+		Vector3 bot = Program.Find("CarBot_3").transform.position;
 		Play("wait 1");
 		Assert.True(Time.timeScale == 0 && AudioListener.pause);
-		Assert.Equal(bot, Find("CarBot_3").transform.position);
+		Assert.Equal(bot, Program.Find("CarBot_3").transform.position);
 		Play("tap continue", "wait 0.5");
 		Assert.True(Time.timeScale == 1 && !AudioListener.pause);
-		Assert.NotEqual(bot, Find("CarBot_3").transform.position);
+		Assert.NotEqual(bot, Program.Find("CarBot_3").transform.position);
 		Play("tap buttonMenu", "tap garag");
 		Assert.Equal("menu", Engine.scene);
 		Assert.Equal(1, Time.timeScale);
@@ -262,7 +257,7 @@ public class GameTests
 		Assert.Contains("ad: interstitial shown", output.ToString());
 		Assert.Equal("track_1", Engine.scene);
 		Assert.Equal(0, contPoint.pointPlayer);
-		Assert.Equal(new Vector3(-3, 0, -25), Find("Player").transform.position);
+		Assert.Equal(new Vector3(-3, 0, -25), Program.Find("Player").transform.position);
 		Assert.Equal(1, Time.timeScale);
 	}
 
