@@ -66,7 +66,9 @@ public static class Program
 		{
 			activePoint gate = Place("gate_" + i, "Untagged", gates[i, 0], gates[i, 1], 2.5f).AddComponent<activePoint>();
 			gate.idGate = i;
+			// The signal is hidden until activePoint lights its gate.
 			gate.svetofor = new GameObject("svetofor_" + i);
+			gate.svetofor.SetActive(false);
 			gate.botCar = bots;
 		}
 		Place("flag", "flag", 0, 10, 0.3f).AddComponent<flag>().botCar = bots;

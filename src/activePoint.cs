@@ -40,7 +40,12 @@ public class activePoint : MonoBehaviour
 			if(prov==false && idGate==contPoint.numberGate)
 			{
 				// Only the bot holding the flag is sent here (flag.idCar 1..3 maps to
-				// botCar[0..2]). With idCar 0 or 4 no bot is sent and prov stays false.
+				// botCar[0..2]). With idCar 0 the player holds it and only the svetofor is shown.
+				// With idCar 0 or 4 no bot is sent and prov stays false.
+				if(flag.idCar==0)
+				{
+					svetofor.SetActive(true);
+				}
 				if(flag.idCar==1)
 				{
 					botCar[0].SendMessage("SetTarget",this.transform);

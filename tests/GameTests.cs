@@ -162,6 +162,7 @@ public class GameTests
 		ToGameMode();
 		Play("tap career", "tap track_1_flag", "drive flag");
 		Assert.Equal(Program.Find("Player").transform.position, Program.Find("flag").transform.position);
+		Assert.True(Program.Find("svetofor_" + contPoint.numberGate).activeSelf);
 		Play("drive gate_" + contPoint.numberGate);
 		Assert.Equal(1, contPoint.pointPlayer);
 	}
