@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -75,10 +74,10 @@ public class contPoint : MonoBehaviour
 		{
 			// The int Range excludes 4, giving gates 0..3. The loop forbids repeating the previous
 			// gate. rnd starts at 0, so the first gate is 1..3.
-			numberGate=UnityEngine.Random.Range(0,4);
+			numberGate=Random.Range(0,4);
 			while(numberGate==rnd)
 			{
-				numberGate=UnityEngine.Random.Range(0,4);
+				numberGate=Random.Range(0,4);
 			}
 			rnd=numberGate;
 			active=false;
@@ -99,13 +98,11 @@ public class contPoint : MonoBehaviour
 					PlayerPrefs.SetInt("money",money);
 					if(modeGame==0)
 					{
-						int openTrackGate=1;
-						PlayerPrefs.SetInt("openTrackGate_"+track,openTrackGate);
+						PlayerPrefs.SetInt("openTrackGate_"+track,1);
 					}
 					if(modeGame==1)
 					{
-						int openTrackFlag=1;
-						PlayerPrefs.SetInt("openTrackFlag_"+track,openTrackFlag);
+						PlayerPrefs.SetInt("openTrackFlag_"+track,1);
 					}
 				}
 				if(gameModeQC==2)
@@ -176,7 +173,7 @@ public class contPoint : MonoBehaviour
 	{
 		if(finish==true)
 		{
-			GUI.Label( new Rect(0,Screen.height/5,Screen.width, Screen.height/7), string.Empty+result,finishStyle);
+			GUI.Label( new Rect(0,Screen.height/5,Screen.width, Screen.height/7), result,finishStyle);
 		}
 		
 		if(GUI.Button(new Rect(Screen.width/1.1f,Screen.height/30,Screen.width/20,Screen.height/14),string.Empty,buttonMenu) && !pause)
