@@ -24,8 +24,8 @@ public class PickUpFlag : MonoBehaviour
 		{
 			if(flag)
 			{	
-				flag.transform.position=flagpole.transform.position;
-				flag.transform.rotation=flagpole.transform.rotation;
+				flag.position=flagpole.position;
+				flag.rotation=flagpole.rotation;
 			}
 		}
 	}
@@ -36,7 +36,7 @@ public class PickUpFlag : MonoBehaviour
 		{
 			if(col.tag=="flag")
 			{
-				flag=col.gameObject.transform;
+				flag=col.transform;
 				provFlag=true;
 			}
 			// Touching a car with provFlag set moves that car's flag reference here and clears it
